@@ -76,7 +76,7 @@ namespace UnityEngine
 
         public void AddClip(AnimationClip clip, string newName) => states[newName] = new AnimationState { clip = clip };
         public AnimationClip GetClip(string name) => this[name]?.clip;
-        public AnimationState this[string name] => states.TryGetValue(name, out var s) ? s : null;
+        public AnimationState this[string name] => states.TryGetValue(name ?? "", out var s) ? s : null;
 
         // No model is drawn here.
         public void Play(string animation)
